@@ -1,0 +1,39 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+
+namespace BusMapProject.BUS.DataAccess
+{
+    public class BusStopDA
+    {
+        /// <summary>
+        /// Uses integrated security, so the account running the application pool needs rights on
+        /// this database.
+        /// </summary>
+        private static string strConn="Data Source=dbserver.example\\SQLEXPRESS;Initial Catalog=BUS_demo;Integrated Security=True";
+       /// <summary>
+       /// Returns null on any failure and puts the message in strMessageLog; on success the log is
+       /// left unchanged. Fill opens and closes the connection by itself.
+       /// </summary>
+       public static DataTable LoadBusStopDA(ref string strMessageLog)
+        {
+            DataTable dtbBusStop = new DataTable();
+            SqlConnection sqlBusStopConnection = new SqlConnection(strConn);
+            SqlCommand sqlBusStopCommand = new SqlCommand("SP_VIEWLISTBUSSTOP");
+            sqlBusStopCommand.Connection = sqlBusStopConnection;
+            sqlBusStopCommand.CommandType = CommandType.StoredProcedure;
+            SqlDataAdapter sqlBusStopDA = new SqlDataAdapter(sqlBusStopCommand);
+            try
+            {
+                sqlBusStopDA.Fill(dtbBusStop);
+            }
+            catch (Exception e)
+            {
+                strMessageLog = e.Message;
+                return null;
+            }
+            return dtbBusStop;
+
+        }//end LoadBusStopDA
+    } //end class
+} //end namespace

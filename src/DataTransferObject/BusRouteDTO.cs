@@ -1,0 +1,6 @@
+namespace BusMapProject.BUS.DataTransferObject
+{
+    public class BusRouteDTO
+    {
+    }
+}
