@@ -10,8 +10,8 @@ namespace BusMapProject.BUS.BusinessLogic
     {
         private const String Radius="0.005";
         /// <summary>
-        /// Shared static state: every request adds to this same list, and nothing shown here ever
-        /// clears it.
+        /// Shared static state: the update page clears it at the start of each load, then every stop
+        /// adds its candidates to it.
         /// </summary>
         public static ArrayList arrVirtualRoute = new ArrayList();
 

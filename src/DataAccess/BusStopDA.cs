@@ -7,10 +7,9 @@ namespace BusMapProject.BUS.DataAccess
     public class BusStopDA
     {
         /// <summary>
-        /// Uses integrated security, so the account running the application pool needs rights on
-        /// this database.
+        /// The BUS_demo connection string of Web.config.
         /// </summary>
-        private static string strConn="Data Source=dbserver.example\\SQLEXPRESS;Initial Catalog=BUS_demo;Integrated Security=True";
+        private static string strConn=System.Configuration.ConfigurationManager.ConnectionStrings["BUS_demo"].ConnectionString;
        /// <summary>
        /// Returns null on any failure and puts the message in strMessageLog; on success the log is
        /// left unchanged. Fill opens and closes the connection by itself.

@@ -11,7 +11,7 @@ namespace BusMapProject.BUS.DataAccess
     /// </summary>
     public class ResultDA
     {
-        private static string strConn = "Data Source=dbserver.example\\SQLEXPRESS;Initial Catalog=BUS_demo;Integrated Security=True";
+        private static string strConn = System.Configuration.ConfigurationManager.ConnectionStrings["BUS_demo"].ConnectionString;
         
 
         /// <summary>

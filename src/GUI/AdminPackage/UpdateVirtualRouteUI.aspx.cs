@@ -21,6 +21,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         {
             String strErr = "";
             String strBusStopID = "";
+            UpdateMapBL.arrVirtualRoute.Clear();
             DataTable dt = BusStopBL.LoadBusStopBL(ref strErr);
             if (dt == null)
                 return;
