@@ -72,6 +72,7 @@ namespace BusMapProject.Tests
         public void DefaultMap_NewSession_MarksEachClick()
         {
             string html = Get(strPublicPage);
+            Assert.Contains("<script src=\"/stubs/GoogleMaps/maps.js\"></script>", html);
             Assert.Contains("addDomListener(_map, 'click'", html);
             Assert.Contains("new google.maps.InfoWindow()", html);
             Assert.DoesNotContain("_BusCoorX", html);
