@@ -20,6 +20,6 @@ createdb bus_demo && psql -q -v ON_ERROR_STOP=1 -f db/BUS_demo.sql
 dotnet .run/SqlServer/SqlServer.dll 1433 "Host=$PGHOST;Port=$PGPORT;Username=$PGUSER;Database=$PGDATABASE" &
 fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 >.run/fastcgi.log 2>&1 &
 nginx -p "$PWD/" -c nginx.conf -e .run/error.log
-until curl -sf -o /dev/null http://127.0.0.1:8080/GUI/AdminPackage/Login.aspx; do sleep 1; done
+curl -sf --retry 60 --retry-connrefused --retry-delay 1 -o /dev/null http://127.0.0.1:8080/GUI/AdminPackage/Login.aspx
 echo "The site is up: http://127.0.0.1:8080/GUI/PCWebPackage/DefaultU.aspx"
 if [ "${1:-}" = test ]; then dotnet test tests; else wait; fi

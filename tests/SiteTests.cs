@@ -87,7 +87,7 @@ namespace BusMapProject.Tests
         }
 
         [Fact]
-        public void LookUp_DatabaseDown_AlertsTheError()
+        public void LookUp_StopsCannotBeLoaded_AlertsTheError()
         {
             WithoutFunction("SP_VIEWLISTBUSSTOP", () =>
             {
