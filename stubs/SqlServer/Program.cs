@@ -193,7 +193,7 @@ static void Rpc(BinaryWriter w, byte[] body, string strPgConn)
         w.Write(((MemoryStream)result.BaseStream).ToArray());
         Done(w, 0x10, rows);
     }
-    catch (Exception e) when (e is NpgsqlException || e is InvalidOperationException)
+    catch (NpgsqlException e)
     {
         Done(w, Error(w, e is PostgresException pe ? pe.MessageText : e.Message));
     }
