@@ -141,6 +141,11 @@ namespace BusMapProject.Tests
             Assert.DoesNotContain("BS02>BS03", arrPairs);
             Assert.Equal(arrPairs.Distinct(), arrPairs);
             Assert.Equal(arrPairs, WalkingRequests());
+            // A failed insert (no stop BS99) reaches the page's OnError, not its OnSuccess.
+            body = new StringContent("{\"BusStopID_Begin\":\"BS99\",\"BusStopID_End\":\"BS01\",\"strDistance\":0.1,\"strTimeTravel\":1}", Encoding.UTF8, "application/json");
+            HttpResponseMessage response = client.PostAsync(strSite + strUpdatePage + "/GetDistanceAndTimeTravel", body).Result;
+            Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+            Assert.Contains("foreign key", response.Content.ReadAsStringAsync().Result);
         }
     }
 }

@@ -26,12 +26,11 @@ namespace BusMapProject.BUS.BusinessLogic
         }
 
         /// <summary>
-        /// The status string from the data layer is discarded here, so a failed insert goes
-        /// unreported.
+        /// Returns the data layer's status string: empty on success, else the error message.
         /// </summary>
-        public static void CreateWalkingRouteBL(String BusStopID_Begin, String BusStopID_End, String strDistance, String strTimeTravel)
+        public static String CreateWalkingRouteBL(String BusStopID_Begin, String BusStopID_End, String strDistance, String strTimeTravel)
         {
-            ResultDA.CreateWalkingRouteDA(BusStopID_Begin, BusStopID_End, strDistance, strTimeTravel);
+            return ResultDA.CreateWalkingRouteDA(BusStopID_Begin, BusStopID_End, strDistance, strTimeTravel);
         }
 
         /// <summary>
@@ -57,10 +56,9 @@ namespace BusMapProject.BUS.BusinessLogic
                 // A lookup failure (0) and an existing route (2) are treated the same way, and the
                 // loop moves on to the next stop.
                 iBusStopInLineOK = CheckBusStopInLineBL(ref strMessageLog2, dr1[0].ToString(), dr[0].ToString());
-                if (iBusStopInLineOK == 1)
+                // The search returns dr1 itself too; it is no candidate.
+                if (iBusStopInLineOK == 1 && dr[0].ToString() != dr1[0].ToString())
                 {
-                    // The stop found can be dr1 itself if the search returns it; nothing shown
-                    // here filters it out.
                     UpdateMapBL.arrVirtualRoute.Add(new cVirtualRoute(dr1[0].ToString(), dr[0].ToString(), Convert.ToDouble(dr1[2]).ToString("r"), Convert.ToDouble(dr1[3]).ToString("r"), Convert.ToDouble(dr[2]).ToString("r"), Convert.ToDouble(dr[3]).ToString("r")));
                 }
             }

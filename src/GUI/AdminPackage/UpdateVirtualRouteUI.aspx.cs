@@ -24,7 +24,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             UpdateMapBL.arrVirtualRoute.Clear();
             DataTable dt = BusStopBL.LoadBusStopBL(ref strErr);
             if (dt == null)
+            {
+                ClientScript.RegisterClientScriptBlock(this.GetType(), "UpdateMap", "<script language=javascript>alert('" + HttpUtility.JavaScriptStringEncode(strErr) + "');</script>");
                 return;
+            }
 
             foreach (DataRow dr in dt.Rows)
             {
@@ -49,7 +52,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
                         
                     }
                     function OnError(error) {
-                        alert(error);
+                        alert(error.get_message());
                     }
 
                     function initialize() {
@@ -120,7 +123,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         [WebMethod]
         public static void GetDistanceAndTimeTravel(string BusStopID_Begin, string BusStopID_End, string strDistance, string strTimeTravel)
         {
-            UpdateMapBL.CreateWalkingRouteBL(BusStopID_Begin, BusStopID_End, strDistance, strTimeTravel);
+            String strMessageLog = UpdateMapBL.CreateWalkingRouteBL(BusStopID_Begin, BusStopID_End, strDistance, strTimeTravel);
+            // A failed insert is thrown back to the page, whose OnError then shows the message.
+            if (strMessageLog != "")
+                throw new Exception(strMessageLog);
         }
         protected void UpdateMap_Click(object sender, EventArgs e)
         {
