@@ -37,7 +37,7 @@ namespace BusMapProject.BUS.BusinessLogic
         /// Looks up stops near dr1 and adds a candidate walking route for each one not yet linked
         /// to dr1. If the search fails, it returns and adds nothing.
         /// </summary>
-        public static void UpdateVirtualRouteBL(ref string strMessageLog2, DataRow dr1)
+        public static void UpdateVirtualRouteBL(ref string strMessageLog, DataRow dr1)
         {
             UpdateMapDTO umBusStopCoor = new UpdateMapDTO();
             // The "r" round-trip format keeps the full double precision when the coordinate is
@@ -45,7 +45,7 @@ namespace BusMapProject.BUS.BusinessLogic
             umBusStopCoor.BusStopCoorX = Convert.ToDouble(dr1[2]).ToString("r");
             umBusStopCoor.BusStopCoorY = Convert.ToDouble(dr1[3]).ToString("r");
             umBusStopCoor.Radius = Radius;
-            DataTable dtb =ViewBusStopInCircleBL(ref strMessageLog2, umBusStopCoor);
+            DataTable dtb =ViewBusStopInCircleBL(ref strMessageLog, umBusStopCoor);
             if (dtb == null)
             {
                 return;
@@ -55,7 +55,7 @@ namespace BusMapProject.BUS.BusinessLogic
             {
                 // A lookup failure (0) and an existing route (2) are treated the same way, and the
                 // loop moves on to the next stop.
-                iBusStopInLineOK = CheckBusStopInLineBL(ref strMessageLog2, dr1[0].ToString(), dr[0].ToString());
+                iBusStopInLineOK = CheckBusStopInLineBL(ref strMessageLog, dr1[0].ToString(), dr[0].ToString());
                 // The search returns dr1 itself too; it is no candidate.
                 if (iBusStopInLineOK == 1 && dr[0].ToString() != dr1[0].ToString())
                 {

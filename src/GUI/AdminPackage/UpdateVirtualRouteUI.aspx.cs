@@ -20,7 +20,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         protected void Page_Load(object sender, EventArgs e)
         {
             String strErr = "";
-            String strBusStopID = "";
+            String strMessageLog = "";
             UpdateMapBL.arrVirtualRoute.Clear();
             DataTable dt = BusStopBL.LoadBusStopBL(ref strErr);
             if (dt == null)
@@ -31,7 +31,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
 
             foreach (DataRow dr in dt.Rows)
             {
-                UpdateMapBL.UpdateVirtualRouteBL(ref strBusStopID, dr);
+                UpdateMapBL.UpdateVirtualRouteBL(ref strMessageLog, dr);
             }
 
             ClientScript.RegisterClientScriptBlock(this.GetType(), "UpdateMap", AddingVirtualRoute(UpdateMapBL.arrVirtualRoute));
