@@ -25,9 +25,9 @@ namespace BusMapProject.BUS.DataAccess
             SqlCommand sqlBusStopCommand = new SqlCommand("SP_VIEWBUSSTOPINCYCLE");
             sqlBusStopCommand.Connection = sqlBusStopConnection;
             sqlBusStopCommand.CommandType = CommandType.StoredProcedure;
-            sqlBusStopCommand.Parameters.Add(new SqlParameter("@COORDINATE_X", SqlDbType.Float)).Value = (umBusStopRadius.BusStopCoorX);
-            sqlBusStopCommand.Parameters.Add(new SqlParameter("@COORDINATE_Y", SqlDbType.Float)).Value = (umBusStopRadius.BusStopCoorY);
-            sqlBusStopCommand.Parameters.Add(new SqlParameter("@RADIDUS", SqlDbType.Float)).Value = (umBusStopRadius.Radius);
+            sqlBusStopCommand.Parameters.Add(new SqlParameter("@COORDINATE_X", SqlDbType.Float)).Value = umBusStopRadius.BusStopCoorX;
+            sqlBusStopCommand.Parameters.Add(new SqlParameter("@COORDINATE_Y", SqlDbType.Float)).Value = umBusStopRadius.BusStopCoorY;
+            sqlBusStopCommand.Parameters.Add(new SqlParameter("@RADIDUS", SqlDbType.Float)).Value = umBusStopRadius.Radius;
             SqlDataAdapter sqlBusStopDA = new SqlDataAdapter(sqlBusStopCommand);
             try
             {
@@ -86,12 +86,12 @@ namespace BusMapProject.BUS.DataAccess
                 SqlCommand sqlBusRouteCommand = new SqlCommand("SP_INSERTVITUALROUTE");
                 sqlBusRouteCommand.Connection = sqlBusRouteConnection;
                 sqlBusRouteCommand.CommandType = CommandType.StoredProcedure;
-                sqlBusRouteCommand.Parameters.Add(new SqlParameter("@BS_STARTED_ID", SqlDbType.NVarChar, 10)).Value = (BusStopID_Begin);
-                sqlBusRouteCommand.Parameters.Add(new SqlParameter("@BS_END_ID", SqlDbType.NVarChar, 10)).Value = (BusStopID_End);
+                sqlBusRouteCommand.Parameters.Add(new SqlParameter("@BS_STARTED_ID", SqlDbType.NVarChar, 10)).Value = BusStopID_Begin;
+                sqlBusRouteCommand.Parameters.Add(new SqlParameter("@BS_END_ID", SqlDbType.NVarChar, 10)).Value = BusStopID_End;
                 // The strings are converted to float when the command runs, so text that is not a
                 // number fails at that point.
-                sqlBusRouteCommand.Parameters.Add(new SqlParameter("@DISTANCE", SqlDbType.Float)).Value = (strDistance);
-                sqlBusRouteCommand.Parameters.Add(new SqlParameter("@TIME", SqlDbType.Float)).Value = (strTimeTravel);
+                sqlBusRouteCommand.Parameters.Add(new SqlParameter("@DISTANCE", SqlDbType.Float)).Value = strDistance;
+                sqlBusRouteCommand.Parameters.Add(new SqlParameter("@TIME", SqlDbType.Float)).Value = strTimeTravel;
                 SqlDataAdapter sqlBusRouteDA = new SqlDataAdapter(sqlBusRouteCommand);
                 sqlBusRouteDA.Fill(dtb);
                 return "";
